@@ -45,6 +45,8 @@ namespace ListViewPlusLib
 			[DllImport("user32", CharSet = CharSet.Auto)]
 			static extern int SetCursor(IntPtr hCursor);
 
+			private const int WM_SETCURSOR = 0x20;
+
 			public HeaderProc(ListViewPlus listView)
 			{
 				this.listView = listView;
@@ -52,6 +54,18 @@ namespace ListViewPlusLib
 
 			protected override void WndProc(ref Message m)
 			{
+				// After a drag, the pipes move from _index on; the arrow cursor stays on a hidden
+				// column's pipe.
+				if (m.Msg == WM_SETCURSOR)
+				{
+					if (listView._index != -1)
+					{
+						listView.UpdateColumnPipeLefts(listView._index);
+						listView._index = -1;
+					}
+					if (IsSpottedOnAnyHiddenColumnPipe(listView.PointToClient(Control.MousePosition).X))
+						return;
+				}
 				base.WndProc(ref m);
 			}
 
@@ -785,6 +799,9 @@ namespace ListViewPlusLib
 
 		private void sortableListView_ColumnContextMenuClicked(object sender, ColumnHeader columnHeader)
 		{
+			var menu = LoadColumnsMenu();
+			if (menu != null)
+				menu.Show(this, PointToClient(Control.MousePosition));
 		}
 
 		/// <summary>
@@ -870,9 +887,9 @@ namespace ListViewPlusLib
 		protected override void OnColumnReordered(ColumnReorderedEventArgs e)
 		{
 			// Icon columns can be neither dragged nor displaced by a drag.
-			if (Columns[e.OldDisplayIndex].Tag?.ToString() == "Icon")
+			if (e.Header.Tag?.ToString() == "Icon")
 				e.Cancel = true;
-			if (Columns[e.NewDisplayIndex].Tag?.ToString() == "Icon")
+			if (Columns.OfType<ColumnHeader>().Single(c => c.DisplayIndex == e.NewDisplayIndex).Tag?.ToString() == "Icon")
 				e.Cancel = true;
 
 			int minIndex = Math.Min(e.NewDisplayIndex, e.OldDisplayIndex);
@@ -889,8 +906,10 @@ namespace ListViewPlusLib
 		private void UpdateColumnPipeLefts(int fromIndex)
 		{
 			// _columnPipeLefts[i] is the left edge of the column at display index i, the sum of
-			// widths at display indices 0..i-1. Widths 50 and 80 give 0, 50, 130. Entry
-			// fromIndex-1 must already exist; Init seeds entry 0.
+			// widths at display indices 0..i-1. Widths 50 and 80 give 0, 50, 130. Entries missing
+			// before fromIndex are computed first; Init seeds entry 0.
+			while (fromIndex > 0 && !_columnPipeLefts.ContainsKey(fromIndex - 1))
+				fromIndex--;
 			int left = fromIndex > 0 ? _columnPipeLefts[fromIndex - 1] : 0;
 			for (int i = fromIndex; i < Columns.Count; i++)
 			{
