@@ -10,8 +10,6 @@ namespace ListViewPlusLib
 	public static class ListViewExtensions
 	{
 		#region! API
-		private const int LVM_FIRST = 0x1000;
-		private const int LVM_GETHEADER = LVM_FIRST + 31;
 		private const int HDM_FIRST = 0x1200;
 		private const int HDM_GETITEM = HDM_FIRST + 11;
 		private const int HDM_SETITEM = HDM_FIRST + 12;
@@ -38,10 +36,6 @@ namespace ListViewPlusLib
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		private static extern IntPtr SendMessage(
-			IntPtr hwnd, int wMsg, IntPtr wParam, IntPtr lParam);
-
-		[DllImport("user32.dll", CharSet = CharSet.Auto)]
-		private static extern IntPtr SendMessage(
 			IntPtr hwnd, int wMsg, IntPtr wParam, ref HDITEM lParam);
 		#endregion! API
 
@@ -54,7 +48,8 @@ namespace ListViewPlusLib
 		/// <param name="order"></param>
 		public static void SetSortIcon(this ListView listView, int columnIndex, SortOrder order)
 		{
-			IntPtr header = SendMessage(listView.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+			IntPtr header = ListViewPlus.SendMessage(listView.Handle, ListViewPlus.LVM_GETHEADER,
+				IntPtr.Zero, IntPtr.Zero);
 
 			for (int i = 0; i < listView.Columns.Count; i++)
 			{

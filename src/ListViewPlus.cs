@@ -21,11 +21,11 @@ namespace ListViewPlusLib
 
 		#region! API
 		private const int LVM_FIRST = 0x1000;
-		private const int LVM_GETHEADER = LVM_FIRST + 31;
+		internal const int LVM_GETHEADER = LVM_FIRST + 31;
 		private const int LVM_SETCOLUMNWIDTH = LVM_FIRST + 30;
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
-		private static extern IntPtr SendMessage(
+		internal static extern IntPtr SendMessage(
 			IntPtr hwnd, int wMsg, IntPtr wParam, IntPtr lParam);
 
 		private bool _OnItemsArea = false;
