@@ -499,11 +499,11 @@ namespace ListViewPlusLib
 					oldColumn.Attribute("Name").Value.ToString()));
 
 				column_new.Add(new XAttribute("Order", Column.DisplayIndex));
-				// A hidden column has width 0, so the width kept in the file is written instead.
+				// A hidden column has width 0, so the width it is restored to is written instead.
 				if (_hiddenColumnIndices.Contains(Column.Index))
 				{
 					column_new.Add(new XAttribute("Width",
-						oldColumn.Attribute("Width").Value.ToString()));
+						_hiddenColumnWidths[Column.Index]));
 					column_new.Add(new XAttribute("Display", "hide"));
 
 				}
@@ -835,9 +835,9 @@ namespace ListViewPlusLib
 
 				//Header Clicked
 				int x = 0;
-				// Columns are walked in collection order, summing widths; a hidden column adds
+				// Columns are walked in display order, summing widths; a hidden column adds
 				// nothing, so it can never be the hit.
-				foreach (ColumnHeader c in Columns)
+				foreach (ColumnHeader c in Columns.Cast<ColumnHeader>().OrderBy(col => col.DisplayIndex))
 				{
 					x += c.Width;
 					if (pt.X < x)

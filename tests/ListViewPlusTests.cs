@@ -198,7 +198,7 @@ namespace ListViewPlusLib.Tests
 
 		#region Header
 		[Fact]
-		public void ContextMenuOverHeader_RaisesColumnUnderMouse_NeverHiddenOne()
+		public void ContextMenuOverHeader_RaisesColumnUnderMouseInDisplayOrder_NeverHiddenOne()
 		{
 			var lv = NewList(Directory.CreateDirectory(Path.Combine(_dir, "empty")).FullName);
 			lv.AddColumn("A", "A", typeof(string));
@@ -215,6 +215,11 @@ namespace ListViewPlusLib.Tests
 				Call(lv, "WndProc", Message.Create(lv.Handle, 0x7B, lv.Handle, IntPtr.Zero));
 				Assert.Equal(x == 10 ? "A" : "C", hit.Text);
 			}
+
+			lv.Columns[2].DisplayIndex = 0;
+			Cursor.Position = lv.PointToScreen(new Point(10, -5));
+			Call(lv, "WndProc", Message.Create(lv.Handle, 0x7B, lv.Handle, IntPtr.Zero));
+			Assert.Equal("C", hit.Text);
 		}
 
 		[Fact]
