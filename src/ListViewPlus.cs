@@ -54,14 +54,14 @@ namespace ListViewPlusLib
 
 			protected override void WndProc(ref Message m)
 			{
-				// After a drag, the pipes move from _index on; the arrow cursor stays on a hidden
-				// column's pipe.
+				// After a drag, the pipes move from _pipesMovedFrom on; the arrow cursor stays on a
+				// hidden column's pipe.
 				if (m.Msg == WM_SETCURSOR)
 				{
-					if (listView._index != -1)
+					if (listView._pipesMovedFrom != -1)
 					{
-						listView.UpdateColumnPipeLefts(listView._index);
-						listView._index = -1;
+						listView.UpdateColumnPipeLefts(listView._pipesMovedFrom);
+						listView._pipesMovedFrom = -1;
 					}
 					if (IsSpottedOnAnyHiddenColumnPipe(listView.PointToClient(Control.MousePosition).X))
 						return;
@@ -107,7 +107,7 @@ namespace ListViewPlusLib
 
 		private int _sortColumn = -1;
 
-		private int _index = -1;
+		private int _pipesMovedFrom = -1;
 		private int _col_order = -1;
 
 		bool g_bLicense = false;
@@ -275,7 +275,7 @@ namespace ListViewPlusLib
 				return;
 
 			var childs = XElement.Load(filepath).Elements();
-			var z = -1;
+			var sortColumnIndex = -1;
 			var col_num = 0;
 
 			#region Column <Column>
@@ -326,12 +326,12 @@ namespace ListViewPlusLib
 					#region Sort<Column Sort="ascending"/>
 					if (column.Attribute("Sort") != null)
 					{
-						z = col_num;
+						sortColumnIndex = col_num;
 
 						// Any Sort value other than Ascending or Descending leaves Sorting at
 						// None. If several columns carry Sort, the last one wins.
 						Sorting = SortOrder.None;
-						_sortColumn = z;
+						_sortColumn = sortColumnIndex;
 
 						if (column.Attribute("Sort").Value == "Ascending")
 						{
@@ -351,10 +351,10 @@ namespace ListViewPlusLib
 			}
 			#endregion Columns
 
-			if (z > -1)
+			if (sortColumnIndex > -1)
 			{
-				_col_order = z;
-				SortColumn(z);
+				_col_order = sortColumnIndex;
+				SortColumn(sortColumnIndex);
 			}
 		}
 
@@ -426,17 +426,17 @@ namespace ListViewPlusLib
 			{
 				var item_sub = new XElement("Item");
 
-				var z = 0;
+				var subitemIndex = 0;
 				foreach (ListViewItem.ListViewSubItem subitem in item.SubItems)
 				{
-					// Subitem z is written under the z-th key of _columns, so element names follow
+					// Subitem n is written under the n-th key of _columns, so element names follow
 					// the AddColumn order.
-					var key = _columns.ElementAt(z);
+					var key = _columns.ElementAt(subitemIndex);
 					var node_item = new XElement(key.Key,
 								new XElement("Text", subitem.Text),
 								new XElement("Tag", subitem.Tag));
 					item_sub.Add(node_item);
-					z++;
+					subitemIndex++;
 				}
 				items.Add(item_sub);
 			}
@@ -470,13 +470,13 @@ namespace ListViewPlusLib
 			var root = new XElement("ListView");
 			var cols = new XElement("Columns");
 
-			IEnumerable<ColumnHeader> columns_3 =
+			IEnumerable<ColumnHeader> columnsInDisplayOrder =
 				Columns.Cast<ColumnHeader>()
 					.OrderBy(col => col.DisplayIndex);
 
 
 			#region Column
-			foreach (var Column in columns_3)
+			foreach (var Column in columnsInDisplayOrder)
 			{
 				Console.WriteLine(Column.Text + " - " + Column.DisplayIndex);
 
@@ -608,25 +608,25 @@ namespace ListViewPlusLib
 			}
 			_mnuContextMenu = new ContextMenu();
 
-			IEnumerable<ColumnHeader> columns_3 =
+			IEnumerable<ColumnHeader> columnsInDisplayOrder =
 				Columns.Cast<ColumnHeader>()
 							.OrderBy(col => col.DisplayIndex);
 
 			#region Column
-			foreach (var Column in columns_3)
+			foreach (var Column in columnsInDisplayOrder)
 			{
-				MenuItem contextMenuRightToLeftLayout =
+				MenuItem columnMenuItem =
 					new MenuItem();
 
-				contextMenuRightToLeftLayout.Click += new EventHandler(MenuClicked);
-				contextMenuRightToLeftLayout.Text = Column.Text;
+				columnMenuItem.Click += new EventHandler(MenuClicked);
+				columnMenuItem.Text = Column.Text;
 				// The check mark means visible, which MenuClicked relies on.
 				if (_hiddenColumnIndices.Contains(Column.Index) == false)
 				{
-					contextMenuRightToLeftLayout.Checked = true;
+					columnMenuItem.Checked = true;
 				}
-				contextMenuRightToLeftLayout.Tag = contextMenuRightToLeftLayout.Tag;
-				_mnuContextMenu.MenuItems.Add(contextMenuRightToLeftLayout);
+				columnMenuItem.Tag = columnMenuItem.Tag;
+				_mnuContextMenu.MenuItems.Add(columnMenuItem);
 
 				col_num++;
 			}
@@ -893,9 +893,9 @@ namespace ListViewPlusLib
 				e.Cancel = true;
 
 			int minIndex = Math.Min(e.NewDisplayIndex, e.OldDisplayIndex);
-			// _index keeps the lowest display index touched by any reorder, plus one: moving from
-			// 4 to 2 with no prior reorder gives 3.
-			_index = _index == -1 ? minIndex + 1 : Math.Min(minIndex + 1, _index);
+			// _pipesMovedFrom keeps the lowest display index touched by any reorder, plus one:
+			// moving from 4 to 2 with no prior reorder gives 3.
+			_pipesMovedFrom = _pipesMovedFrom == -1 ? minIndex + 1 : Math.Min(minIndex + 1, _pipesMovedFrom);
 			base.OnColumnReordered(e);
 		}
 
