@@ -289,16 +289,16 @@ namespace ListViewPlusLib
 				{
 					// An unresolved Type leaves the tag null, except the name "Icon", which is
 					// kept as a string so OnColumnReordered can recognise icon columns.
-					object type = Type.GetType(column.Attribute("Type").Value.ToString());
+					object type = Type.GetType(column.Attribute("Type").Value);
 					if (type == null)
 					{
-						if (column.Attribute("Type").Value.ToString() == "Icon")
+						if (column.Attribute("Type").Value == "Icon")
 							type = "Icon";
 					}
 					// Name and Key are required; a repeated Key throws from AddColumn because
 					// _columns.Add rejects duplicates.
-					AddColumn((string)column.Attribute("Name").Value.ToString(),
-						(string)column.Attribute("Key").Value.ToString(),
+					AddColumn(column.Attribute("Name").Value,
+						column.Attribute("Key").Value,
 						type);
 
 					if (column.Attribute("Width") != null)
@@ -317,7 +317,7 @@ namespace ListViewPlusLib
 
 					// Display is required. Hiding here records the width just loaded as the width
 					// to restore.
-					if (column.Attribute("Display").Value.ToString() == "hide")
+					if (column.Attribute("Display").Value == "hide")
 						HideColumn(col_num);
 					else
 						ShowColumn(col_num);
@@ -465,7 +465,6 @@ namespace ListViewPlusLib
 				return;
 			}
 			var loadedXElement = XElement.Load(filepath);
-			loadedXElement.Elements();
 
 			var root = new XElement("ListView");
 			var cols = new XElement("Columns");
@@ -491,12 +490,12 @@ namespace ListViewPlusLib
 							child.Attribute("Key").Value == Column.Name);
 
 				column_new.Add(new XAttribute("Key",
-					oldColumn.Attribute("Key").Value.ToString()));
+					oldColumn.Attribute("Key").Value));
 
 				column_new.Add(new XAttribute("Type",
-					oldColumn.Attribute("Type").Value.ToString()));
+					oldColumn.Attribute("Type").Value));
 				column_new.Add(new XAttribute("Name",
-					oldColumn.Attribute("Name").Value.ToString()));
+					oldColumn.Attribute("Name").Value));
 
 				column_new.Add(new XAttribute("Order", Column.DisplayIndex));
 				// A hidden column has width 0, so the width it is restored to is written instead.
@@ -563,7 +562,7 @@ namespace ListViewPlusLib
 		{
 			var mi = (MenuItem)sender;
 
-			var colname = mi.Text.ToString();
+			var colname = mi.Text;
 			var x = 0;
 			foreach (var obj in Columns)
 			{
@@ -600,7 +599,6 @@ namespace ListViewPlusLib
 
 
 			var childs = XElement.Load(filepath).Elements();
-			var col_num = 0;
 
 			if (_mnuContextMenu != null)
 			{
@@ -625,10 +623,7 @@ namespace ListViewPlusLib
 				{
 					columnMenuItem.Checked = true;
 				}
-				columnMenuItem.Tag = columnMenuItem.Tag;
 				_mnuContextMenu.MenuItems.Add(columnMenuItem);
-
-				col_num++;
 			}
 			#endregion Column
 
